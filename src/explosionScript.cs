@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class explosionScript : MonoBehaviour {
+
+	public GameObject explosionPrefab; 
+	public AudioClip explosionSound; 
+
+	void Start () 
+	{
+	}
+	
+	void Update () 
+	{
+	}
+	
+	void OnTriggerEnter (Collider col)
+	{
+		if (col.tag == "Car") 
+		{
+			// The trigger stays active, so each new "Car" entry spawns another explosion.
+			GameObject explosionBarel = Instantiate(explosionPrefab, transform.position, transform.rotation) as GameObject;
+			GetComponent<AudioSource>().PlayOneShot(explosionSound, 1f);
+		}
+	}
+}
