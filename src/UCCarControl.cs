@@ -20,6 +20,8 @@ public class UCCarControl : MonoBehaviour
     public float sqrvelz;
     private float carSpeedKPH;
     public float directBrake;
+    public float maxSteer;
+    public float maxEngineTorque;
 	
     public float inputSteer;
     public float inputTorque;    

@@ -13,20 +13,20 @@ public class carSpec : MonoBehaviour {
 	void Start () 
 	{		
 		carMass = GetComponent<Rigidbody>().mass;
-		carMoblility = GetComponent<CarControl>().maxSteer;
-		carStrength = GetComponent<CarControl>().hitPoints;
-		carPower = GetComponent<CarControl>().maxEngineTorque;
+		carMoblility = GetComponent<UCCarControl>().maxSteer;
+		carStrength = GetComponent<UCCarControl>().hitPoints;
+		carPower = GetComponent<UCCarControl>().maxEngineTorque;
 
         // A missing purchase flag is stored as 0 so later reads find a saved value.
-        if (!PlayerPrefs.HasKey("isBought" + GetComponent<CarControl>().carIndex.ToString()))
+        if (!PlayerPrefs.HasKey("isBought" + GetComponent<UCCarControl>().carIndex.ToString()))
 		{
-			PlayerPrefs.SetInt("isBought" + GetComponent<CarControl>().carIndex.ToString(), 0);
+			PlayerPrefs.SetInt("isBought" + GetComponent<UCCarControl>().carIndex.ToString(), 0);
 		}
 		
 		// Index 0 skips the lookup and keeps the isBought value set in the inspector.
-		if (GetComponent<CarControl>().carIndex > 0)
+		if (GetComponent<UCCarControl>().carIndex > 0)
 		{
-			isBought = PlayerPrefs.GetInt("isBought" + GetComponent<CarControl>().carIndex.ToString());
+			isBought = PlayerPrefs.GetInt("isBought" + GetComponent<UCCarControl>().carIndex.ToString());
 		}
 	}
 	

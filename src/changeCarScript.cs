@@ -284,8 +284,8 @@ void OnGUI()
 	
 	public void setCarParameters()
 	{
-	// Needs a CarControl on the current car, or this throws.
-	currentVhicle.GetComponent<CarControl>().directBrake =9999999.999f;
+	// Needs a UCCarControl on the current car, or this throws.
+	currentVhicle.GetComponent<UCCarControl>().directBrake =9999999.999f;
 	
 	
 	
