@@ -28,6 +28,7 @@ public class MenuTests : GameTest
         Play("garage");
         var garage = Get<changeCarScript>("garage");
         Assert.Equal("car2UCPrefab(Clone)", garage.currentVhicle.name);
+        Assert.True(garage.currentVhicle.GetComponent<MobileCarController>().enabled);
 
         Run("click 50 250", "click 50 250");
         Assert.Equal("car3UCPrefab(Clone)", garage.currentVhicle.name);
