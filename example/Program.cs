@@ -92,10 +92,9 @@ public static class Commands
     {
         // Like Unity's, GetComponentsInChildren leaves out inactive objects: an inactive one shows
         // no components.
-        var components = g.GetComponentsInChildren<Component>().Where(c => c.gameObject == g && c is not Transform).ToList();
-        bool active = g.GetComponentsInChildren<Transform>().Length > 0;
-        Console.WriteLine($"{g.name} at {g.transform.position} angles {g.transform.eulerAngles} {(active ? "active" : "inactive")}");
-        foreach (var c in components)
+        var components = g.GetComponentsInChildren<Component>().Where(c => c.gameObject == g).ToList();
+        Console.WriteLine($"{g.name} at {g.transform.position} angles {g.transform.eulerAngles} {(components.Count > 0 ? "active" : "inactive")}");
+        foreach (var c in components.Where(c => c is not Transform))
             Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(" ", c.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(c)))));
     }
 
