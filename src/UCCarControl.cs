@@ -31,10 +31,9 @@ public class UCCarControl : MonoBehaviour
     public int currentWaypoint;
     public GameObject currentWaypointObject;
     /// <summary>
-    /// Static, so every car shares this one value, and whichever car wrote it last is what the
-    /// others read.
+    /// This car's target in its own space, at its own height.
     /// </summary>
-    public static Vector3 RelativeWaypointPosition;
+    public Vector3 RelativeWaypointPosition;
     public int lap;
     public float testSQRVel;
     private bool isBrakeRelease;
@@ -142,7 +141,7 @@ public class UCCarControl : MonoBehaviour
 
         }
 
-        if (gameMode == 2)
+        if (gameMode == 2 && currentWaypointObject)
         {
             waypointDistance = Vector3.Distance(transform.position, currentWaypointObject.transform.position);
             // Race ranking score: lap outweighs waypoint number, which outweighs closeness. Lap 2,
@@ -163,7 +162,7 @@ public class UCCarControl : MonoBehaviour
         {
             derbyBotsAI();
         }
-        if (compas)
+        if (compas && currentWaypointObject)
         {
             compas.transform.LookAt(currentWaypointObject.transform);
         }
@@ -209,7 +208,7 @@ public class UCCarControl : MonoBehaviour
             gameObject.GetComponent<MobileCarController>().isGameOver = true;
             hitPoints = -1;
         }
-        if (hitPoints<200)
+        else if (hitPoints<200)
         {
             smoke.SetActive(true);
         }
@@ -219,14 +218,14 @@ public class UCCarControl : MonoBehaviour
     {
         // Wrong-way hint: the human hit a checkpoint other than the expected one, at least 1 s
         // after the last correct one.
-        if (col.tag == "checkpoint" && col.gameObject != currentWaypointObject.gameObject &&human &&  Time.time>waypointTime + 1 && compas)
+        if (col.tag == "checkpoint" && currentWaypointObject && col.gameObject != currentWaypointObject.gameObject &&human &&  Time.time>waypointTime + 1 && compas)
         {
             compas.SetActive(true);
             wrongWayText.gameObject.SetActive(true);
         }
         if (col.tag == "checkpoint")
         {
-            if (col.gameObject == currentWaypointObject.gameObject)
+            if (col.gameObject == currentWaypointObject)
             {
                 if (col.GetComponent<wayPointScript>().nextTargets.Length > 0)
                 {
@@ -438,8 +437,7 @@ public class UCCarControl : MonoBehaviour
             }
 
 
-            // While reversing this uses the last stored RelativeWaypointPosition, which another
-            // car may have written.
+            // While reversing this uses the last stored RelativeWaypointPosition.
             if (RelativeWaypointPosition.magnitude < 5)
             {
                 currentWaypoint = Random.Range(0, target.Count);
@@ -500,8 +498,8 @@ public class UCCarControl : MonoBehaviour
                 {
                     inputTorque = -1;
 
-                    // The integer overload excludes the upper bound, so this yields only -1 or 0.
-                    inputSteer = Random.Range(-1, 1);
+                    // The integer overload excludes the upper bound, so this yields -1, 0 or 1.
+                    inputSteer = Random.Range(-1, 2);
 
                     isRear = true;
                     rearTime = Time.time;

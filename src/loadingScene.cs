@@ -27,6 +27,6 @@ public GUITexture derbyTexture;
 	void OnGUI()
 	{
 		if(percent!=null)
-		GUI.Box (new Rect(22, Screen.height/2 - 25, Screen.width/100* Mathf.Round(percent.progress), 50), "Loading...");
+		GUI.Box (new Rect(22, Screen.height/2 - 25, Screen.width/100* Mathf.Round(percent.progress*100), 50), "Loading...");
 	}
 }

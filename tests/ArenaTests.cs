@@ -86,12 +86,16 @@ public class ArenaTests : GameTest
     [Fact]
     public void Bots_drive_straight_on_after_a_checkpoint_with_no_successor()
     {
+        PlayerPrefs.SetInt("gameMode", 2);
         Play("arena");
         Get<wayPointScript>("01").nextTargets = new GameObject[0];
-        Run("touch raceBot 00", "touch raceBot 01", "wait 0.04");
+        string output = Run("touch 00", "touch 01", "touch raceBot 00", "touch raceBot 01", "wait 0.04", "touch 00", "touch raceBot 00");
         Assert.Null(Get<UCCarControl>("raceBot").currentWaypointObject);
         Assert.Equal(1, Get<MobileCarController>("raceBot").botThrottleInput);
         Assert.Equal(0, Get<MobileCarController>("raceBot").botSteerInput);
+        // Race mode's ranking, compass and checkpoint checks go on without a target.
+        Assert.DoesNotContain("Exception", output);
+        Assert.False(Active("compas"));
     }
 
     [Fact]
