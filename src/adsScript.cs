@@ -22,7 +22,7 @@ public class adsScript : MonoBehaviour {
 			// The same index picks both the texture and the URL, so textures and urls each need at
 			// least adsCount entries.
 			randomAds = UnityEngine.Random.Range(0, adsCount);
-			buttonStyle.normal.background = textures [randomAds] as Texture2D;
+			buttonStyle.normal.background = textures [randomAds];
 			closeStyle.normal.background = closeTexture;
 		} else {
 			Application.LoadLevel (nextScene);

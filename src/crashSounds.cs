@@ -19,6 +19,6 @@ public class crashSounds : MonoBehaviour {
 		// Every trigger except one named "waterTile" plays a random clip; an empty sounds array
 		// makes the index out of range.
 		if(col.name != "waterTile")
-		AudioSource.PlayClipAtPoint((AudioClip)sounds[Random.Range(0, sounds.Length)], transform.position);
+		AudioSource.PlayClipAtPoint(sounds[Random.Range(0, sounds.Length)], transform.position);
 	    }
 }

@@ -11,7 +11,7 @@ public class billboardDestroyScript : MonoBehaviour {
 
 	void Start () 
 	{
-		GameObject exploderObj = GameObject.Find("Exploder") as GameObject;
+		GameObject exploderObj = GameObject.Find("Exploder");
 		exploder = exploderObj.GetComponent<ExploderObject>();
 	}
 	

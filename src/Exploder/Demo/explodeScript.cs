@@ -14,7 +14,7 @@ public class explodeScript : MonoBehaviour {
 
 	void Start () 
 	{
-		GameObject exploderObj = GameObject.Find("Exploder") as GameObject;
+		GameObject exploderObj = GameObject.Find("Exploder");
 		exploder = exploderObj.GetComponent<ExploderObject>();
 					
 		GetComponent<AudioSource>().PlayOneShot(explosionSound, 1f);
