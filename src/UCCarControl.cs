@@ -188,9 +188,9 @@ public class UCCarControl : MonoBehaviour
                 // Damage is |z - 2| * 5 along the car's length: z = 2 gives 0, z = 0 gives 10, z =
                 // -2 gives 20.
                 hitPoints -= Mathf.Abs(contPointCoord.z-2)*5;
-                GameObject spark = Instantiate(sparks, point, transform.rotation) as GameObject;
-                GameObject smoke = Instantiate(crashSmoke, point, transform.rotation) as GameObject;
-                GameObject parts = Instantiate(crashParts, point, transform.rotation) as GameObject;
+                Instantiate(sparks, point, transform.rotation);
+                Instantiate(crashSmoke, point, transform.rotation);
+                Instantiate(crashParts, point, transform.rotation);
             }            
         }
     }

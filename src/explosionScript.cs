@@ -18,7 +18,7 @@ public class explosionScript : MonoBehaviour {
 		if (col.tag == "Car") 
 		{
 			// The trigger stays active, so each new "Car" entry spawns another explosion.
-			GameObject explosionBarel = Instantiate(explosionPrefab, transform.position, transform.rotation) as GameObject;
+			Instantiate(explosionPrefab, transform.position, transform.rotation);
 			GetComponent<AudioSource>().PlayOneShot(explosionSound, 1f);
 		}
 	}

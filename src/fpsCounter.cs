@@ -37,8 +37,7 @@ public class fpsCounter : MonoBehaviour
      {
          // display two fractional digits (f2 format)
 		 float fps = accum/frames;
-		 string format = System.String.Format("{0:F2} FPS",fps);
-  		guiText.text = format; 
+		 guiText.text = System.String.Format("{0:F2} FPS",fps);
 		 
  
          // Under 10 shows red, 10 to under 20 yellow, 20 and up green.

@@ -11,8 +11,7 @@ public class billboardDestroyScript : MonoBehaviour {
 
 	void Start () 
 	{
-		GameObject exploderObj = GameObject.Find("Exploder");
-		exploder = exploderObj.GetComponent<ExploderObject>();
+		exploder = GameObject.Find("Exploder").GetComponent<ExploderObject>();
 	}
 	
 	void Update () 

@@ -14,8 +14,7 @@ public class explodeScript : MonoBehaviour {
 
 	void Start () 
 	{
-		GameObject exploderObj = GameObject.Find("Exploder");
-		exploder = exploderObj.GetComponent<ExploderObject>();
+		exploder = GameObject.Find("Exploder").GetComponent<ExploderObject>();
 					
 		GetComponent<AudioSource>().PlayOneShot(explosionSound, 1f);
 				
