@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 24: the cars and props of the arena, met as the example's commands meet them.</summary>
+/// <summary>The cars and props of the arena, met as the example's commands meet them.</summary>
 public class ArenaTests : GameTest
 {
     static void AssertNear(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.001f, $"{expected} != {actual}");

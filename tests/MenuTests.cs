@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 7: the menus and shops, clicked as a player would on the 960 x 640 screen.</summary>
+/// <summary>The menus and shops, clicked as a player would on the 960 x 640 screen.</summary>
 public class MenuTests : GameTest
 {
     [Fact]
